@@ -73,7 +73,7 @@ public static class Game
         var state = new StringBuilder($"{SceneManager.GetActiveScene().name} time {Time.time:0.##} timeScale {Time.timeScale}\n");
         var control = GameObject.Find("GameController")?.GetComponent<GameController>();
         if (control != null)
-            state.Append($"selectedPlayer {control.selectedPlayer} life {control.life} fatherReached {control.fatherReached} motherReached {control.motherReached} childReached {control.childReached}\n");
+            state.Append($"selectedPlayer {control.selectedPlayer} life {GameController.life} fatherReached {control.fatherReached} motherReached {control.motherReached} childReached {control.childReached}\n");
         foreach (var o in Engine.objects.Where(o => o.activeInHierarchy))
         {
             var position = o.transform.position;

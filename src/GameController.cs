@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class GameController : MonoBehaviour
 {
     IEnumerator coroutine;
-    public int life = 3;
+    public static int life = 3;
     public LayerMask gl;
 
     public GameObject player1;

@@ -30,19 +30,21 @@ public class LevelTests
     }
 
     [Fact]
-    public void ObstacleOrFallKillsAndReloadsAfterTheFailAnimation()
+    public void ObstacleOrFallKillsAndReloadsAfterTheFailAnimationUntilGameOver()
     {
+        GameController.life = 2;
         Level("touch Father Spikes");
         var control = Control;
-        Assert.Equal(("none", 2, "levelfail"), (control.selectedPlayer, control.life, Get<Animator>("LevelFail").state));
+        Assert.Equal(("none", 1, "levelfail"), (control.selectedPlayer, GameController.life, Get<Animator>("LevelFail").state));
         Game.Line("put Father 5 0");
         Assert.Equal(0, X("Main Camera"));
         Game.Line("57");
         Assert.Same(control, Control);
         Game.Line("");
-        Assert.Equal(3, Control.life);
-        Level("put Child 0 -9");
+        Assert.Equal(1, GameController.life);
+        Game.Line("put Child 0 -9");
         Assert.Equal("none", Control.selectedPlayer);
+        Assert.Contains("Game Over", Printed("61", ""));
     }
 
     [Fact]
