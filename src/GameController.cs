@@ -193,6 +193,8 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void die(bool byBear = false)
     {
+        if (is_ded)
+            return;
         is_ded = true;
         enable("none");
         if (byBear)
