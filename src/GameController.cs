@@ -122,6 +122,8 @@ public class GameController : MonoBehaviour
     IEnumerator win()
     {
         anim.Play("levelpass");
+        // The state changes at the next animator update, so the clip is read a frame later.
+        yield return null;
          yield return new WaitForSeconds(anim.GetCurrentAnimatorClipInfo(0)[0].clip.length);
          UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex + 1);
     }
