@@ -3,7 +3,7 @@ using UnityEngine;
 public class touch : MonoBehaviour
 {
     public Rigidbody2D rb;
-    bool near_switch;
+    int near_switch;
     // Start is called before the first frame update
     void Start()
     {
@@ -13,13 +13,13 @@ public class touch : MonoBehaviour
     void OnTriggerEnter2D()
     {
         Debug.Log("void");
-        near_switch = true;
+        near_switch++;
     }
 
     void OnTriggerExit2D()
     {
         Debug.Log("void");
-        near_switch = false;
+        near_switch--;
     }
     // Update is called once per frame
     void Update()
@@ -27,7 +27,7 @@ public class touch : MonoBehaviour
     { 
         // Holding E while any trigger overlaps turns on gravity for rb; the overlap is not
         // filtered by tag.
-        if(Input.GetKey("e") && near_switch)
+        if(Input.GetKey("e") && near_switch > 0)
         {
             Debug.Log("if");
             rb.gravityScale = 1;
