@@ -36,7 +36,7 @@ public class GameController : MonoBehaviour
 
     bool is_paused;
     
-    bool b;
+    bool followBear;
 
     public Button restartBtn;
     public Button continueBtn;
@@ -148,7 +148,7 @@ public class GameController : MonoBehaviour
                 Debug.Log("gamewon");
                 StartCoroutine(win());
             }
-            // After a death the camera follows the bear if b is set; otherwise it stays where it
+            // After a death the camera follows the bear if followBear is set; otherwise it stays where it
             // is.
             if (!is_ded)
             {
@@ -165,7 +165,7 @@ public class GameController : MonoBehaviour
                 Camera.main.transform.position = offset + player3.transform.position;
             }
             }
-            else if (b)
+            else if (followBear)
             {
                 Camera.main.transform.position = bear.transform.position + offset;
             }
@@ -201,7 +201,7 @@ public class GameController : MonoBehaviour
         enable("none");
         if (byBear)
         {
-            b = true;
+            followBear = true;
         }
         coroutine = die_sleep(byBear);
         life--;
