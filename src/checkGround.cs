@@ -25,7 +25,7 @@ public class checkGround : MonoBehaviour
     {
         if (control.selectedPlayer == control.player1.name)
         {
-            if (other.GetComponent<Collider2D>().tag != "Player")
+            if (other.tag != "Player")
             {
                 pl.is_on_air = false;
                 
@@ -33,7 +33,7 @@ public class checkGround : MonoBehaviour
         }
         else if (control.selectedPlayer == control.player2.name)
         {
-            if (other.GetComponent<Collider2D>().name != control.player3.name)
+            if (other.name != control.player3.name)
                 pl.is_on_air = false;
         }
         else {
