@@ -148,8 +148,8 @@ public class GameController : MonoBehaviour
                 Debug.Log("gamewon");
                 StartCoroutine(win());
             }
-            // After a death the camera follows the bear if followBear is set; otherwise it stays where it
-            // is.
+            // After a death the camera follows the bear if followBear is set; otherwise it stays
+            // where it is.
             if (!is_ded)
             {
             if (selectedPlayer == player1.name)
